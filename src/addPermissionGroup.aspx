@@ -5,10 +5,12 @@
 <body>
 <form id="frmAddPermissionGroup" runat="server">
 <h1><asp:Label ID="Label1" runat="server" /></h1>
-<p><asp:Label ID="Label2" runat="server" /> <asp:TextBox ID="txtPermissionGroupID" runat="server" /> <asp:Label ID="lbTextID" runat="server" /></p>
+<p><asp:Label ID="Label2" runat="server" /> <asp:TextBox ID="txtPermissionGroupID" runat="server" /> <asp:Label ID="lbTextID" runat="server" />
+<asp:CompareValidator runat="server" ControlToValidate="txtPermissionGroupID" Operator="DataTypeCheck" Type="Integer" Text="Not a number!!!" /></p>
 <p><asp:Label ID="Label3" runat="server" /> <asp:TextBox ID="txtNameEn" runat="server" /></p>
 <p><asp:Label ID="Label4" runat="server" /> <asp:TextBox ID="txtNameTh" runat="server" /></p>
-<p><asp:Label ID="Label5" runat="server" /> <asp:TextBox ID="txtOrderNo" runat="server" /></p>
+<p><asp:Label ID="Label5" runat="server" /> <asp:TextBox ID="txtOrderNo" runat="server" />
+<asp:CompareValidator runat="server" ControlToValidate="txtOrderNo" Operator="DataTypeCheck" Type="Integer" Text="Not a number!!!" /></p>
 <p><asp:Label ID="Label7" runat="server" Text="Status" />
 <asp:RadioButton ID="radioEnable" runat="server" GroupName="Activated" Text="Enable" />
 <asp:RadioButton ID="radioDisable" runat="server" GroupName="Activated" Text="Disable" /></p>

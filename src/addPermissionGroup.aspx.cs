@@ -70,9 +70,10 @@ public class Preferences_addPermissionGroup : System.Web.UI.Page
     {
 
 
+        connectDB();
+
         if (Session["LangID"] != null)
         {
-            connectDB();
             callLanguageXml();
 
             int LangID = Convert.ToInt32(Session["LangID"]);
@@ -126,6 +127,11 @@ public class Preferences_addPermissionGroup : System.Web.UI.Page
             }
 
             listPermissionGroup = groupService.getPermissionGroup(db, conn, editPermissionGroupID);
+
+            if (listPermissionGroup.Count == 0)
+            {
+                Response.Redirect("listPermissionGroup.aspx");
+            }
 
             this.txtPermissionGroupID.Text = listPermissionGroup[0].PermissionGroupID.ToString();
         }
@@ -248,6 +254,11 @@ public class Preferences_addPermissionGroup : System.Web.UI.Page
         int maxPermissionGroupNameEnID = 0;
         int maxPermissionGroupNameThID = 0;
         int permissionGroupID = 0;
+
+        if (!Page.IsValid)
+        {
+            return;
+        }
 
         if(this.txtPermissionGroupID.Text != "")
         {

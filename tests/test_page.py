@@ -1,5 +1,5 @@
 # Tests of the permission group page as start.sh serves it, one for each job.
-import http.cookiejar, re, subprocess, time, traceback, urllib.error, urllib.parse, urllib.request
+import contextlib, http.cookiejar, re, subprocess, time, traceback, urllib.error, urllib.parse, urllib.request
 
 PAGE = "http://127.0.0.1:8080/addPermissionGroup.aspx?"
 GROUPS = ("DELETE FROM PermissionGroup; DELETE FROM PermissionGroupName;"
@@ -82,19 +82,32 @@ def test_edit_saves_only_that_group():
     assert sql("SELECT * FROM PermissionGroupName") == "41\t4\t1\tManager\n42\t4\t2\tผู้จัดการ\n51\t5\t1\tCashier\n52\t5\t2\tแคชเชียร์"
 
 
-def test_texts_follow_the_session_language():
-    assert re.search(r'"Label3">Name \(English\)<.*"Save".*"Cancel"', Browser().open("page=add"), re.S)
+@contextlib.contextmanager
+def config_changed(old, new, ready):
+    """Puts new for old in src/Web.config and yields a session whose add form is ready; then puts it back."""
     config = open("src/Web.config", encoding="utf-8").read()
     try:
-        open("src/Web.config", "w", encoding="utf-8").write(config.replace('"LangID" value="1"', '"LangID" value="2"'))
+        open("src/Web.config", "w", encoding="utf-8").write(config.replace(old, new))
         for _ in range(30):
-            text = Browser().open("page=add")
-            if "บันทึก" in text:
+            page = Browser()
+            if ready(page.open("page=add")):
                 break
             time.sleep(1)
-        assert re.search(r'"Label3">ชื่อ \(ภาษาอังกฤษ\)<.*"บันทึก".*"ยกเลิก"', text, re.S)
+        yield page
     finally:
         open("src/Web.config", "w", encoding="utf-8").write(config)
+
+
+def test_texts_follow_the_session_language():
+    assert re.search(r'"Label3">Name \(English\)<.*"Save".*"Cancel"', Browser().open("page=add"), re.S)
+    with config_changed('"LangID" value="1"', '"LangID" value="2"', lambda text: "บันทึก" in text) as page:
+        assert re.search(r'"Label3">ชื่อ \(ภาษาอังกฤษ\)<.*"บันทึก".*"ยกเลิก"', page.text, re.S)
+
+
+def test_add_saves_in_a_session_without_language():
+    with config_changed('<add key="LangID" value="1" />', "", lambda text: '"Save"' not in text) as page:
+        page.submit("page=add", txtPermissionGroupID="7", txtNameEn="Waiter", txtNameTh="พนักงาน", txtOrderNo="3", Activated="radioEnable")
+        assert page.status == 302 and sql("SELECT * FROM PermissionGroup WHERE PermissionGroupID = 7") == "7\t3\t0"
 
 
 passed = failed = 0
