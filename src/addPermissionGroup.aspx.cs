@@ -76,8 +76,6 @@ public class Preferences_addPermissionGroup : System.Web.UI.Page
         {
             callLanguageXml();
 
-            int LangID = Convert.ToInt32(Session["LangID"]);
-
             if (!Page.IsPostBack)
             {
                 if (Request.QueryString.Get("page") != null)
