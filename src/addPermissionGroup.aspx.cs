@@ -80,7 +80,7 @@ public class Preferences_addPermissionGroup : System.Web.UI.Page
             {
                 if (Request.QueryString.Get("page") != null)
                 {
-                    String page = Request.QueryString.Get("page").ToString();
+                    String page = Request.QueryString.Get("page");
 
                     if (page != "del")
                     {
@@ -270,7 +270,7 @@ public class Preferences_addPermissionGroup : System.Web.UI.Page
 
         if (Request.QueryString.Get("page") != null)
         {
-            page = Request.QueryString.Get("page").ToString();
+            page = Request.QueryString.Get("page");
         }  
 
         permissionGroup.PermissionGroupID = permissionGroupID;
